@@ -17,16 +17,19 @@ public class GetFirstMenuTests
     static WebServiceHost Start()
     {
         File.Delete("CCYPDB.db");
-        using (var connection = new SqliteConnection("Data Source=CCYPDB.db"))
-        {
-            connection.Open();
-            var command = connection.CreateCommand();
-            command.CommandText = File.ReadAllText("CCYPDB.sql") + File.ReadAllText("seed.sql");
-            command.ExecuteNonQuery();
-        }
+        Execute(File.ReadAllText("CCYPDB.sql") + File.ReadAllText("seed.sql"));
         var host = new WebServiceHost(typeof(GetFirstMenu), new Uri("http://127.0.0.1:8081/"));
         host.Open();
         return host;
+    }
+
+    static void Execute(string sql)
+    {
+        using (var connection = new SqliteConnection("Data Source=CCYPDB.db"))
+        {
+            connection.Open();
+            new SqliteCommand(sql, connection).ExecuteNonQuery();
+        }
     }
 
     static T Get<T>(string path)
@@ -60,6 +63,8 @@ public class GetFirstMenuTests
     {
         var detail = Get<List<CCYPDetail>>("GetDetailList/4").Single();
         Assert.Equal(new[] { "华人牙科", "dental@x.com", "Flushing", "40.75" }, new[] { detail.ChineseName, detail.Email, detail.City, detail.Latitude });
+        Execute("UPDATE CCYPBranch SET City='Bayside' WHERE BranchID=4");
+        Assert.Equal("Bayside", Get<List<CCYPDetail>>("GetDetailList/4").Single().City);
     }
 
     [Fact]

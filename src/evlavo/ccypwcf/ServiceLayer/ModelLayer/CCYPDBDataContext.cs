@@ -17,7 +17,7 @@ namespace ServiceLayer.ModelLayer
 
     public static class CCYPDBM
     {
-        public static CCYPDBDataContext db = new CCYPDBDataContext(new SqlServerStandIn(ConfigurationManager.ConnectionStrings["CCYPDB"].ConnectionString));
+        public static CCYPDBDataContext db { get { return new CCYPDBDataContext(new SqlServerStandIn(ConfigurationManager.ConnectionStrings["CCYPDB"].ConnectionString)); } }
     }
 
     [Table]
