@@ -108,7 +108,6 @@ namespace CCYPWcfService
             string queryLatitudeString = latitudeString;
             if (city == "Current Location" || changeParameter(city, ref queryLongitudeString, ref queryLatitudeString))
             {
-                var db = CCYPDBM.db;
                 var res = CCYPDBM.db.CCYPBranches.Where(x => x.CCYP.SimplifiedName.Contains(text)).Select(x => new CCYPTitle
                 {
                     CID = x.BranchID,
@@ -141,7 +140,6 @@ namespace CCYPWcfService
 
         public System.Collections.Generic.List<CCYPTitle> GetBookmarks(string ids, string longitudeString, string latitudeString)
         {
-            CCYPDBDataContext db = CCYPDBM.db;
             string[] id = ids.Split(',');
             var query = CCYPDBM.db.CCYPBranches.Where(x => id.Contains(x.BranchID.ToString())).Select(x => new CCYPTitle
             {
@@ -160,7 +158,6 @@ namespace CCYPWcfService
         public System.Collections.Generic.List<CCYPTitle> GetHistorys(string ids, string longitudeString, string latitudeString)
         {
             System.Collections.Generic.List<CCYPTitle> resultList = new System.Collections.Generic.List<CCYPTitle>();
-            var db = CCYPDBM.db;
             string[] id = ids.Split(',');
             var query = CCYPDBM.db.CCYPBranches.Where(x => id.Contains(x.BranchID.ToString())).Select(x => new CCYPTitle
             {
